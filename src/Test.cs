@@ -1,0 +1,11 @@
+using UnityEngine;
+using TMPro;
+using UnityEngine.SceneManagement;
+
+/// <summary>
+/// Has no behaviour.
+/// </summary>
+public class Test : MonoBehaviour
+{
+    
+}
