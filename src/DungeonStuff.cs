@@ -25,6 +25,11 @@ public class DungeonStuff : MonoBehaviour
     public GameObject player;
     public GameObject saved;
     public void Start() {
+        // Each dungeon begins afresh: the static grid, budget, tiles and enemy count outlive scenes.
+        TileData = new int[12, 12];
+        size = 4;
+        tiles.Clear();
+        EnemeySpawner.alive = 0;
         // The start cell is seeded at the grid centre with value 3 so neighbouring tiles have
         // something to connect to.
         TileData[6, 6] = 3;

@@ -78,7 +78,7 @@ public class DungeonTile : MonoBehaviour
         Mine = DungeonStuff.TileData[X, Y];
         // Sealing starts only after generation ends and only on tiles that never spawned; each
         // side flag makes its closing piece appear once.
-        if(DungeonStuff.size <= 0 && minus == 0){
+        if(DungeonStuff.size <= 0 && minus == 0 && !gen){
             if(!L){
                 connect = new int[] {0, 2, 3, 5, 6, 7};
                 be = 1;

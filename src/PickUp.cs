@@ -41,7 +41,8 @@ public class PickUp : MonoBehaviour {
             PlayerVariables.money -= Cost;
             // Shares this array rather than copying it, so the player's values stay those of the
             // bought weapon.
-            PlayerVariables.CurrentValues = data;
+            CalcDamage.saved = data;
+            PlayerVariables.currentDmg = CalcDamage.CalculateDmg(PlayerVariables.Stage);
             // Locks the shop until the hub unlocks it.
             PlayerVariables.locked = true;
             PlayerVariables.Weapon = 1;
