@@ -11,6 +11,10 @@ using Xunit;
 public class Jobs : Game {
     static int[,] Grid => DungeonStuff.TileData;
 
+    static int[] Next(int x, int y) {
+        return new[] { Grid[x + 1, y], Grid[x - 1, y], Grid[x, y + 1], Grid[x, y - 1] };
+    }
+
     [Fact]
     public void DungeonGrowsFourRoomsFromTheCentre() {
         Down();
@@ -20,7 +24,7 @@ public class Jobs : Game {
         Assert.Equal(4, DungeonStuff.tiles.Count);
         foreach (DungeonTile t in DungeonStuff.tiles.Select(o => o.GetComponent<DungeonTile>())) {
             Assert.NotEqual(0, Grid[t.X, t.Y]);
-            Assert.True(Grid[t.X + 1, t.Y] + Grid[t.X - 1, t.Y] + Grid[t.X, t.Y + 1] + Grid[t.X, t.Y - 1] > 0);
+            Assert.True(Next(t.X, t.Y).Sum() > 0);
         }
     }
 
@@ -33,10 +37,8 @@ public class Jobs : Game {
             var seals = Loop.objects.Where(o => o.name == "seal").Select(o => ((int)o.transform.position.x / 5, (int)o.transform.position.y / 5)).ToList();
             for (int x = 1; x <= 10; x++) {
                 for (int y = 1; y <= 10; y++) {
-                    int next = Grid[x + 1, y] + Grid[x - 1, y] + Grid[x, y + 1] + Grid[x, y - 1];
-                    bool openRoomNext = Grid[x + 1, y] == 3 || Grid[x - 1, y] == 3 || Grid[x, y + 1] == 3 || Grid[x, y - 1] == 3;
-                    if (Grid[x, y] != 0 || next == 0) { Assert.DoesNotContain((x, y), seals); }
-                    else if (openRoomNext) { Assert.Contains((x, y), seals); }
+                    if (Grid[x, y] != 0 || Next(x, y).Sum() == 0) { Assert.DoesNotContain((x, y), seals); }
+                    else if (Next(x, y).Contains(3)) { Assert.Contains((x, y), seals); }
                 }
             }
             foreach (TileSpawned t in All<TileSpawned>().Where(t => t.Mine == 2 || t.Mine == 7)) {
