@@ -27,13 +27,6 @@ public class Movement : MonoBehaviour {
         else{
             transform.localScale = new Vector3(0.4f, 0.4f, 1);
         }
-    }
-    void FixedUpdate(){
-        // Weapon indexes weapons directly, so the array must cover every value it is given.
-        dis.GetComponent<SpriteRenderer>().sprite = weapons[PlayerVariables.Weapon];
-        Vector3 mouse = Input.mousePosition;
-        mouse = Camera.main.ScreenToWorldPoint(mouse);
-        Vector2 direction = new Vector2(mouse.x - rotPoint.transform.position.x, mouse.y - rotPoint.transform.position.y);
         // combat stays true for atkSpeed seconds, which is the window in which enemies take
         // damage; can blocks a new swing until then.
         if(!can && Input.GetMouseButtonDown(0)){
@@ -42,6 +35,13 @@ public class Movement : MonoBehaviour {
             GetComponent<Animator>().SetTrigger("Swing");
             StartCoroutine(wait());
         }
+    }
+    void FixedUpdate(){
+        // Weapon indexes weapons directly, so the array must cover every value it is given.
+        dis.GetComponent<SpriteRenderer>().sprite = weapons[PlayerVariables.Weapon];
+        Vector3 mouse = Input.mousePosition;
+        mouse = Camera.main.ScreenToWorldPoint(mouse);
+        Vector2 direction = new Vector2(mouse.x - rotPoint.transform.position.x, mouse.y - rotPoint.transform.position.y);
         rotPoint.transform.up = direction;
         // Each axis is zeroed when neither key is held; pressing both keys makes the later check
         // win, d over a and s over w.
