@@ -113,17 +113,17 @@ public class DungeonTile : MonoBehaviour
         }
     }
     void Check(int num, int[] connectTo, int[] beCome){
-        // The integer Range excludes 6, so you is 1..5 and beCome[0] is never picked.
-        int you = Random.Range(1, 6);
+        // The integer Range excludes 6, so pick is 1..5 and beCome[0] is never picked.
+        int pick = Random.Range(1, 6);
         if (num == connectTo[1] || num == connectTo[2] || num == connectTo[3] || num == connectTo[4] || num == connectTo[5]) {
             if (!gen && DungeonStuff.size > 0 && minus == 0) {
-                    saved = Instantiate(options[beCome[you]], transform.position, transform.rotation);
+                    saved = Instantiate(options[beCome[pick]], transform.position, transform.rotation);
                     saved.GetComponent<TileSpawned>().X = X;
                     saved.GetComponent<TileSpawned>().Y = Y;
                     saved.GetComponent<TileSpawned>().Mine = DungeonStuff.TileData[X, Y];
                     // The grid is written before the budget drops, so neighbours see this cell as
                     // taken on their next pass.
-                    DungeonStuff.TileData[X, Y] = beCome[you];
+                    DungeonStuff.TileData[X, Y] = beCome[pick];
                     DungeonStuff.size--;
                     DungeonStuff.tiles.Add(gameObject);
                     // minus becoming nonzero stops this tile from spawning or sealing again.

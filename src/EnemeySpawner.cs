@@ -17,17 +17,17 @@ public class EnemeySpawner : MonoBehaviour
             // Retries random tiles with no limit, so it needs at least two tiles besides the doors
             // with no enemies, or it never returns.
             while (doit) {
-                int xx = Random.Range(0, DungeonStuff.tiles.Count);
-                if(xx != DungeonStuff.Entrance && DungeonStuff.Exit != xx && DungeonStuff.tiles[xx].GetComponent<DungeonTile>().enemeys == 0){
+                int tile = Random.Range(0, DungeonStuff.tiles.Count);
+                if(tile != DungeonStuff.Entrance && DungeonStuff.Exit != tile && DungeonStuff.tiles[tile].GetComponent<DungeonTile>().enemeys == 0){
                     doit = false;
                     // Range(1, 1) returns 1, so exactly one enemy is spawned per chosen tile.
-                    for(int xd = 1; xd <= Random.Range(1, 1); xd++){
+                    for(int n = 1; n <= Random.Range(1, 1); n++){
                         alive++;
-                        DungeonStuff.tiles[xx].GetComponent<DungeonTile>().enemeys++;
+                        DungeonStuff.tiles[tile].GetComponent<DungeonTile>().enemeys++;
                         // The count is raised first, so the first enemy uses positions[1]; the
                         // enemy prefab index is 1..4.
-                        saved = Instantiate(enems[Random.Range(1, 5)], DungeonStuff.tiles[xx].GetComponent<DungeonTile>().positions[DungeonStuff.tiles[xx].GetComponent<DungeonTile>().enemeys].transform.position, DungeonStuff.tiles[xx].transform.rotation);
-                        saved.GetComponent<GenEnemey>().startPos = DungeonStuff.tiles[xx].transform.position;
+                        saved = Instantiate(enems[Random.Range(1, 5)], DungeonStuff.tiles[tile].GetComponent<DungeonTile>().positions[DungeonStuff.tiles[tile].GetComponent<DungeonTile>().enemeys].transform.position, DungeonStuff.tiles[tile].transform.rotation);
+                        saved.GetComponent<GenEnemey>().startPos = DungeonStuff.tiles[tile].transform.position;
                     }
                 }
             }
